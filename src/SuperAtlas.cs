@@ -148,7 +148,11 @@ public class SuperAtlas
         // picture.
         Texture2D t = new Texture2D(1, 1);
 
-        t.LoadImage(bytes);
+        // Bytes that are no picture give no sprite.
+        if (!t.LoadImage(bytes))
+        {
+            return null;
+        }
         // The test is >=, so a picture exactly maxSingleSize wide or high is kept single.
         if (t.width >= maxSingleSize || t.height >= maxSingleSize)
         {
@@ -279,6 +283,10 @@ public class SuperAtlas
             {
                 string writeName = Path.GetFileNameWithoutExtension(file);
                 Sprite sprite = AddTextureToPack(writeName, bytes);
+                if (sprite == null)
+                {
+                    throw new Exception("not a picture: " + file);
+                }
                 if (fillImage)
                 {
                     fillImage.sprite = sprite;
