@@ -144,6 +144,14 @@ public class SuperAtlas
 
     private Sprite AddTextureToPack(string sname,byte[] bytes)
     {
+        // A picture downloaded twice, as when two images miss it before the first download
+        // finishes, keeps the sprite packed first.
+        Sprite packed;
+        if (mSprites.TryGetValue(sname, out packed) || mSingleSprites.TryGetValue(sname, out packed))
+        {
+            return packed;
+        }
+
         // The 1x1 size is a placeholder, because LoadImage resizes the texture to the decoded
         // picture.
         Texture2D t = new Texture2D(1, 1);
@@ -151,6 +159,7 @@ public class SuperAtlas
         // Bytes that are no picture give no sprite.
         if (!t.LoadImage(bytes))
         {
+            GameObject.Destroy(t);
             return null;
         }
         // The test is >=, so a picture exactly maxSingleSize wide or high is kept single.
@@ -164,11 +173,11 @@ public class SuperAtlas
         IntegerRectangle rect = GetNextRect(t.width, t.height);
         Texture2D atlas = textureList[curTexIndex];
         atlas.SetPixels32(rect.x, rect.y, rect.width, rect.height,t.GetPixels32());
+        GameObject.Destroy(t);
 
         // Without Apply the pixels written by SetPixels32 never reach the GPU, so the sprite would
         // show the old page contents.
         atlas.Apply(false);
-        // Dictionary.Add throws if the name is already present.
         mSprites.Add(sname, Sprite.Create(atlas, new Rect(rect.x, rect.y, rect.width, rect.height), new Vector2(0, 0),
             pixelsPerUnit));
         return mSprites[sname];
@@ -245,7 +254,7 @@ public class SuperAtlas
     IEnumerator RequestPic2(string downloadUrl, string file, Image fillImage, LuaFunction callback)
     {
         string url = downloadUrl + "/" + this.name + "/" + file;
-        UnityWebRequest req = UnityWebRequest.Get(url);
+        using UnityWebRequest req = UnityWebRequest.Get(url);
         yield return req.SendWebRequest();
         if (req.isDone && req.downloadHandler.isDone && !req.isNetworkError && null == req.error)
         {
@@ -282,7 +291,8 @@ public class SuperAtlas
             try
             {
                 string writeName = Path.GetFileNameWithoutExtension(file);
-                Sprite sprite = AddTextureToPack(writeName, bytes);
+                // After a failed save nothing is packed, and the null sends it on to url_2.
+                Sprite sprite = needTryOther ? null : AddTextureToPack(writeName, bytes);
                 if (sprite == null)
                 {
                     throw new Exception("not a picture: " + file);

@@ -115,6 +115,11 @@ public class SuperAtlasTests : GameTest, IDisposable
         Image other = new GameObject("other").AddComponent<Image>();
         atlas.FillSprite(other, "gem");
         Assert.Same(image.sprite, other.sprite);
+        // A second download, as when two images miss gem before the first one finishes.
+        Image late = new GameObject("late").AddComponent<Image>();
+        atlas.RequestPic("gem.png", late, LuaScriptMgr.Instance.GetLuaFunction("OnPicture"));
+        Assert.Same(image.sprite, late.sprite);
+        Assert.Equal("", Lua("return got[2]")[0]);
     }
 
     [Theory]

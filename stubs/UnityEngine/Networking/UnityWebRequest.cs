@@ -22,7 +22,7 @@ namespace UnityEngine.Networking
         public bool isDone;
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private static HttpClient client = new HttpClient();
         private string url;
@@ -57,6 +57,11 @@ namespace UnityEngine.Networking
             isDone = true;
             downloadHandler.isDone = true;
             return new AsyncOperation();
+        }
+
+        // No native request is held here: SendWebRequest read the response to its end.
+        public void Dispose()
+        {
         }
     }
 }
