@@ -131,11 +131,11 @@ public class SuperAtlas
     // 添加材质到图集
     public Sprite AddTextureToPack(string file)
     {
-        string url = AssetFileManager.downloadPath + "/atlas/" + name + "/" + file;
+        string path = AssetFileManager.downloadPath + "/atlas/" + name + "/" + file;
         string writeName = Path.GetFileNameWithoutExtension(file);
-        if (File.Exists(url))
+        if (File.Exists(path))
         {
-            byte[] bytes = File.ReadAllBytes(url);
+            byte[] bytes = File.ReadAllBytes(path);
             return AddTextureToPack(writeName,bytes);
         }
 
@@ -261,19 +261,19 @@ public class SuperAtlas
             byte[] bytes = req.downloadHandler.data;
             // The file is saved to the same path AddTextureToPack(string) reads, so later lookups
             // find it locally.
-            string url2 = AssetFileManager.downloadPath + "/atlas/" + this.name + "/";
-            if (!Directory.Exists(url2))
+            string savePath = AssetFileManager.downloadPath + "/atlas/" + this.name + "/";
+            if (!Directory.Exists(savePath))
             {
-                Directory.CreateDirectory(url2);
+                Directory.CreateDirectory(savePath);
             }
 
-            url2 = url2 + file;
+            savePath = savePath + file;
             bool needTryOther = false;
             try
             {
-                File.WriteAllBytes(url2, bytes);
+                File.WriteAllBytes(savePath, bytes);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 if (url_2 == downloadUrl)
                 {
@@ -307,7 +307,7 @@ public class SuperAtlas
                     callback.Call(file, "", sprite);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 if (url_2 == downloadUrl)
                 {
