@@ -59,9 +59,8 @@ public class WW_UtilPicWrap
 		// called as UtilPic.GetGUISpriteByAtlas(name).
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		string luaString = LuaScriptMgr.GetLuaString(L, 1);
-		UnityEngine.Sprite guispriteByAtlas = WW.UtilPic.GetGUISpriteByAtlas(luaString);
-		// The cast selects the Push overload for Unity objects.
-		LuaScriptMgr.Push(L, (UnityEngine.Object)guispriteByAtlas);
+		UnityEngine.Sprite sprite = WW.UtilPic.GetGUISpriteByAtlas(luaString);
+		LuaScriptMgr.Push(L, sprite);
 		return 1;
 	}
 
@@ -80,7 +79,7 @@ public class WW_UtilPicWrap
 		string luaString = LuaScriptMgr.GetLuaString(L, 1);
 		UnityEngine.GameObject pfParentGo = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 2, typeof(UnityEngine.GameObject));
 		UnityEngine.GameObject gameObject = WW.UtilPic.addPerfabByAllPathName(luaString, pfParentGo);
-		LuaScriptMgr.Push(L, (UnityEngine.Object)gameObject);
+		LuaScriptMgr.Push(L, gameObject);
 		return 1;
 	}
 
