@@ -9,7 +9,7 @@ public class WW_UtilPicWrap
 {
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("GetGUISpriteByAtlas", new LuaCSFunction(WW_UtilPicWrap.GetGUISpriteByAtlas)),
 			new LuaMethod("UnloadSprite", new LuaCSFunction(WW_UtilPicWrap.UnloadSprite)),
@@ -17,8 +17,8 @@ public class WW_UtilPicWrap
 			new LuaMethod("New", new LuaCSFunction(WW_UtilPicWrap._CreateWW_UtilPic)),
 			new LuaMethod("GetClassType", new LuaCSFunction(WW_UtilPicWrap.GetClassType))
 		};
-		LuaField[] array2 = new LuaField[0];
-		LuaScriptMgr.RegisterLib(L, "UtilPic", typeof(WW.UtilPic), array, array2, typeof(object));
+		LuaField[] fields = new LuaField[0];
+		LuaScriptMgr.RegisterLib(L, "UtilPic", typeof(WW.UtilPic), regs, fields, typeof(object));
 	}
 
 	/// <summary>
@@ -28,21 +28,19 @@ public class WW_UtilPicWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateWW_UtilPic(IntPtr L)
 	{
-		int result;
 		// Only a bare New() is accepted. Any argument raises a Lua error instead of building an
 		// object.
 		if (LuaDLL.lua_gettop(L) == 0)
 		{
 			WW.UtilPic obj = new WW.UtilPic();
 			LuaScriptMgr.PushObject(L, obj);
-			result = 1;
+			return 1;
 		}
 		else
 		{
 			LuaDLL.luaL_error(L, "invalid arguments to method: WW.UtilPic.New");
-			result = 0;
+			return 0;
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]

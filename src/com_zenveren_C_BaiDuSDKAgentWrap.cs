@@ -10,7 +10,7 @@ public class com_zenveren_C_BaiDuSDKAgentWrap
 {
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("GetInstance", new LuaCSFunction(com_zenveren_C_BaiDuSDKAgentWrap.GetInstance)),
 			new LuaMethod("Init", new LuaCSFunction(com_zenveren_C_BaiDuSDKAgentWrap.Init)),
@@ -23,26 +23,24 @@ public class com_zenveren_C_BaiDuSDKAgentWrap
 			new LuaMethod("GetClassType", new LuaCSFunction(com_zenveren_C_BaiDuSDKAgentWrap.GetClassType))
 		};
 		// No fields or properties are exposed, only the methods listed above.
-		LuaField[] array2 = new LuaField[0];
-		LuaScriptMgr.RegisterLib(L, "C_BaiDuSDKAgent", typeof(com.zenveren.C_BaiDuSDKAgent), array, array2, typeof(object));
+		LuaField[] fields = new LuaField[0];
+		LuaScriptMgr.RegisterLib(L, "C_BaiDuSDKAgent", typeof(com.zenveren.C_BaiDuSDKAgent), regs, fields, typeof(object));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _Createcom_zenveren_C_BaiDuSDKAgent(IntPtr L)
 	{
-		int result;
 		if (LuaDLL.lua_gettop(L) == 0)
 		{
 			com.zenveren.C_BaiDuSDKAgent obj = new com.zenveren.C_BaiDuSDKAgent();
 			LuaScriptMgr.PushObject(L, obj);
-			result = 1;
+			return 1;
 		}
 		else
 		{
 			LuaDLL.luaL_error(L, "invalid arguments to method: com.zenveren.C_BaiDuSDKAgent.New");
-			result = 0;
+			return 0;
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]

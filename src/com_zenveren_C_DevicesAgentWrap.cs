@@ -10,7 +10,7 @@ public class com_zenveren_C_DevicesAgentWrap
 {
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("GetInstance", new LuaCSFunction(com_zenveren_C_DevicesAgentWrap.GetInstance)),
 			new LuaMethod("Init", new LuaCSFunction(com_zenveren_C_DevicesAgentWrap.Init)),
@@ -24,28 +24,26 @@ public class com_zenveren_C_DevicesAgentWrap
 			new LuaMethod("New", new LuaCSFunction(com_zenveren_C_DevicesAgentWrap._Createcom_zenveren_C_DevicesAgent)),
 			new LuaMethod("GetClassType", new LuaCSFunction(com_zenveren_C_DevicesAgentWrap.GetClassType))
 		};
-		LuaField[] array2 = new LuaField[0];
-		LuaScriptMgr.RegisterLib(L, "C_DevicesAgent", typeof(com.zenveren.C_DevicesAgent), array, array2, typeof(object));
+		LuaField[] fields = new LuaField[0];
+		LuaScriptMgr.RegisterLib(L, "C_DevicesAgent", typeof(com.zenveren.C_DevicesAgent), regs, fields, typeof(object));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _Createcom_zenveren_C_DevicesAgent(IntPtr L)
 	{
-		int result;
 		if (LuaDLL.lua_gettop(L) == 0)
 		{
 			// New always constructs a fresh agent. The object from GetInstance is obtained
 			// separately.
 			com.zenveren.C_DevicesAgent obj = new com.zenveren.C_DevicesAgent();
 			LuaScriptMgr.PushObject(L, obj);
-			result = 1;
+			return 1;
 		}
 		else
 		{
 			LuaDLL.luaL_error(L, "invalid arguments to method: com.zenveren.C_DevicesAgent.New");
-			result = 0;
+			return 0;
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]

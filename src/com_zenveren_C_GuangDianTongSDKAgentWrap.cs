@@ -10,7 +10,7 @@ public class com_zenveren_C_GuangDianTongSDKAgentWrap
 {
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("GetInstance", new LuaCSFunction(com_zenveren_C_GuangDianTongSDKAgentWrap.GetInstance)),
 			new LuaMethod("Init", new LuaCSFunction(com_zenveren_C_GuangDianTongSDKAgentWrap.Init)),
@@ -24,28 +24,26 @@ public class com_zenveren_C_GuangDianTongSDKAgentWrap
 			new LuaMethod("New", new LuaCSFunction(com_zenveren_C_GuangDianTongSDKAgentWrap._Createcom_zenveren_C_GuangDianTongSDKAgent)),
 			new LuaMethod("GetClassType", new LuaCSFunction(com_zenveren_C_GuangDianTongSDKAgentWrap.GetClassType))
 		};
-		LuaField[] array2 = new LuaField[0];
-		LuaScriptMgr.RegisterLib(L, "C_GuangDianTongSDKAgent", typeof(com.zenveren.C_GuangDianTongSDKAgent), array, array2, typeof(object));
+		LuaField[] fields = new LuaField[0];
+		LuaScriptMgr.RegisterLib(L, "C_GuangDianTongSDKAgent", typeof(com.zenveren.C_GuangDianTongSDKAgent), regs, fields, typeof(object));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _Createcom_zenveren_C_GuangDianTongSDKAgent(IntPtr L)
 	{
-		int result;
 		// New takes no arguments. Anything passed makes it raise a Lua error instead of building
 		// an agent.
 		if (LuaDLL.lua_gettop(L) == 0)
 		{
 			com.zenveren.C_GuangDianTongSDKAgent obj = new com.zenveren.C_GuangDianTongSDKAgent();
 			LuaScriptMgr.PushObject(L, obj);
-			result = 1;
+			return 1;
 		}
 		else
 		{
 			LuaDLL.luaL_error(L, "invalid arguments to method: com.zenveren.C_GuangDianTongSDKAgent.New");
-			result = 0;
+			return 0;
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
