@@ -50,9 +50,9 @@ namespace com.zenveren
             javaObject.Call("SendUpLevel", level);
         }
 
-        public void SendPay(int num)
+        public void SendPay(int amount)
         {
-            javaObject.Call("SendPay", num);
+            javaObject.Call("SendPay", amount);
         }
     }
 }

@@ -121,8 +121,8 @@ public class com_zenveren_C_BaiDuSDKAgentWrap
 		com.zenveren.C_BaiDuSDKAgent c_BaiDuSDKAgent = (com.zenveren.C_BaiDuSDKAgent)LuaScriptMgr.GetNetObjectSelf(L, 1, "com.zenveren.C_BaiDuSDKAgent");
 		// The paid amount is truncated the same way, so 6.99 is reported as 6 and any fractional
 		// part is lost.
-		int num = (int)LuaScriptMgr.GetNumber(L, 2);
-		c_BaiDuSDKAgent.SendPay(num);
+		int amount = (int)LuaScriptMgr.GetNumber(L, 2);
+		c_BaiDuSDKAgent.SendPay(amount);
 		return 0;
 	}
 
