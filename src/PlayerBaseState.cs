@@ -17,7 +17,7 @@ public class PlayerBaseState : StateMachineBehaviour
     {
         base.OnStateEnter(animator, stateInfo, layerIndex);
         // Subclasses call base.OnStateEnter first, so mono is set before they pass it to Lua.
-        SetCsAndPm(animator);
+        SetMono(animator);
     }
 
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
@@ -30,7 +30,7 @@ public class PlayerBaseState : StateMachineBehaviour
         base.OnStateUpdate(animator, stateInfo, layerIndex);
     }
 
-    private void SetCsAndPm(Animator ani)
+    private void SetMono(Animator ani)
     {
         mono = ani.gameObject;
     }
